@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Parses one "id,prefabName" row. The prefab is cloned once under a shared root and kept inactive
+/// as a template.
+/// </summary>
+public class HoleTable : ATableBase
+{
+    private static GameObject root;
+    private GameObject model;
+
+    public HoleTable(string config)
+    {
+        string[] data = config.Split(',');
+        _ID = int.Parse(data[0]);
+        GameObject obj = Resources.Load<GameObject>("Prefab/" + data[1]);
+        model = GameObject.Instantiate(obj, Root.transform);
+        model.SetActive(false);
+    }
+
+    public static GameObject Root
+    {
+        get
+        {
+            if (root == null)
+            {
+                root = new GameObject("CarTable");
+            }
+            return root;
+        }
+    }
+
+    public GameObject Model
+    {
+        get
+        {
+            return model;
+        }
+    }
+}

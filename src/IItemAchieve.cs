@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IItemAchieve
+{
+    void SpeedUp();
+
+    void RecoveryHp();
+}
