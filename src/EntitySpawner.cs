@@ -9,6 +9,7 @@ public class EntitySpawner : MonoBehaviour
     {
         if (aEntity == null && ItemManager.Instance.IsCanCreat)
         {
+            aEntity = ItemManager.Instance.Creat(id, transform.position, transform.eulerAngles);
         }
     }
 

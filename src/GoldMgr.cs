@@ -50,7 +50,7 @@ public class GoldMgr : MonoBehaviour
             UseGold.Clear();
         }
 
-        // Stop dereferences tweenerGold, so it is null until CreatGold has run once.
+        // Stop snaps the display; tweenerGold is null until CreatGold has run once.
         Stop();
         nowGold = GameSave.Instance.GoldCount;
         nowEXP = GameSave.Instance.Exp;
@@ -177,7 +177,7 @@ public class GoldMgr : MonoBehaviour
     /// </summary>
     public void Stop()
     {
-        tweenerGold.Pause();
+        if (tweenerGold != null) tweenerGold.Pause();
         switch (Type)
         {
             case TweenType.Gold:

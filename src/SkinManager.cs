@@ -30,6 +30,10 @@ public class SkinManager
 
     private void Init()
     {
+        foreach (int id in TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.ball))
+        {
+            CarSchemeDict.Add(id, ((HoleTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.ball, id)).Scheme);
+        }
     }
 
     /// <summary>

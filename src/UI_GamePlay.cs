@@ -59,6 +59,8 @@ internal class UI_GamePlay : AUIBase
     private void Awake()
     {
         instance = this;
+        pauseBtn = transform.Find("PauseBtn").GetComponent<Button>();
+        pauseBtn.onClick.AddListener(OnUIPause);
         // The template becomes the first pooled floating-score item.
         flowScores.Add(addScore);
         // The inspector values are replaced here with ten entries from GameDefine.Kill_CONFIG,

@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 游戏流程：加载、大厅、匹配、对局、结算
+/// </summary>
+public class GameMain : MonoBehaviour, IGame
+{
+    public static GameMain Instance;
+    [SerializeField]
+    internal SceneManager sceneManager;
+    /// <summary>
+    /// 出生点，玩家在此出生与重生
+    /// </summary>
+    [SerializeField]
+    private Vector3 bornPosition;
+    /// <summary>
+    /// AI球在出生点周围的随机范围
+    /// </summary>
+    [SerializeField]
+    private float aiRange = 40;
+    /// <summary>
+    /// 主相机相对玩家的位置
+    /// </summary>
+    [SerializeField]
+    private Vector3 cameraOffset = new Vector3(0, 30, -20);
+
+    internal Ball Player;
+    internal int tempRank;
+    internal int playerKillCount;
+    internal float ratio;
+    internal int level;
+    internal int GameDeadNum;
+    /// <summary>
+    /// 对局中，球才移动
+    /// </summary>
+    internal bool IsGameing;
+    private List<Ball> balls = new List<Ball>();
+    private Action gameOverCallBack;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void Start()
+    {
+        GameInit();
+    }
+
+    public void GameInit()
+    {
+        SoundManager.Instance.IsPlay = true;
+        Ui_GameInit ui = (Ui_GameInit)UIManager.Instance.GetUI("Ui_GameInit", true);
+        ui.Init(false);
+        AssetsManager.Instance.LoadAssets(ui.ChangeSlider, () =>
+        {
+            UIManager.Instance.CloseUI("Ui_GameInit");
+            sceneManager.NewScene(true);
+            Player = CreatPlayer();
+            ((UI_GameStart)UIManager.Instance.GetUI("UI_GameStart", true)).Init(GameStart);
+        });
+    }
+
+    public void GameStart()
+    {
+        UIManager.Instance.CloseUI("UI_GameStart");
+        Ui_GameInit ui = (Ui_GameInit)UIManager.Instance.GetUI("Ui_GameInit", true);
+        ui.Init(true);
+        AssetsManager.Instance.LoadMatch(ui.ChangeSlider, () =>
+        {
+            UIManager.Instance.CloseUI("Ui_GameInit");
+            tempRank = 0;
+            playerKillCount = 0;
+            GameDeadNum = 0;
+            ratio = 0;
+            sceneManager.StartScene();
+            Player.gameObject.SetActive(true);
+            balls = new List<Ball> { Player };
+            int[] ids = TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.ball);
+            for (int i = 1; i < ids.Length; i++)
+            {
+                Vector3 position = bornPosition + new Vector3(UnityEngine.Random.Range(-aiRange, aiRange), 0, UnityEngine.Random.Range(-aiRange, aiRange));
+                Ball ai = PlayerManager.Instance.Creat(ids[i], position, Vector3.up * UnityEngine.Random.Range(0, 360));
+                ai.name = i.ToString();
+                balls.Add(ai);
+            }
+            Analyzed.Instance().InitAIBall(balls);
+            ItemManager.Instance.IsCanCreat = true;
+            foreach (EntitySpawner spawner in sceneManager.GetComponentsInChildren<EntitySpawner>())
+            {
+                spawner.Show(UnityEngine.Random.Range(0, ItemManager.Instance.ItemTypeCount));
+            }
+            UpLevelManager.Instance.Init();
+            IsGameing = true;
+            ((UI_GamePlay)UIManager.Instance.GetUI("UI_GamePlay", true)).Init(GoLobby, GameRestart);
+        });
+    }
+
+    void Update()
+    {
+        if (!IsGameing)
+            return;
+        UI_GamePlay ui = UI_GamePlay.instance;
+        float timeCount = ui.TimeCountText(Time.deltaTime);
+        ui.ShowScore(Player.FollowerTarget.FollowerDic.Count);
+        ui.ShowSoloResult();
+        level = Player.Level;
+        Camera.main.transform.position = Player.transform.position + cameraOffset;
+        if (timeCount <= 0)
+        {
+            GameOver();
+        }
+    }
+
+    /// <summary>
+    /// 对局结束：排名、最高纪录、结算界面
+    /// </summary>
+    private void GameOver()
+    {
+        EndRound();
+        UI_GamePlay.instance.UIRoundingExit();
+        tempRank = 1;
+        foreach (Ball ball in balls)
+        {
+            if (ball.gameObject.activeInHierarchy && ball.FollowerTarget.FollowerDic.Count > Player.FollowerTarget.FollowerDic.Count)
+                tempRank++;
+        }
+        if (GameSave.Instance.GameModel == PlayModel.Solo && ratio > GameSave.Instance.BestSoloProcess)
+        {
+            GameSave.Instance.BestSoloProcess = ratio;
+        }
+        UIManager.Instance.CloseUI("UI_GamePlay");
+        ((UI_GameEnd)UIManager.Instance.GetUI("UI_GameEnd", true)).Init(GameRestart);
+        if (gameOverCallBack != null)
+        {
+            gameOverCallBack();
+        }
+    }
+
+    private void EndRound()
+    {
+        IsGameing = false;
+        ItemManager.Instance.IsCanCreat = false;
+        UpLevelManager.Instance.Over();
+    }
+
+    public void GameRestart()
+    {
+        UI_GameEnd end = (UI_GameEnd)UIManager.Instance.GetUI("UI_GameEnd");
+        end.UIGameEndExit();
+        UIManager.Instance.CloseUI("UI_GameEnd");
+        NewPlayer();
+        GameStart();
+    }
+
+    /// <summary>
+    /// 回到大厅
+    /// </summary>
+    public void GoLobby()
+    {
+        EndRound();
+        UIManager.Instance.CloseUI("UI_GamePlay");
+        NewPlayer();
+        ((UI_GameStart)UIManager.Instance.GetUI("UI_GameStart", true)).Init(GameStart);
+    }
+
+    private void NewPlayer()
+    {
+        PlayerManager.Instance.DestoryAll();
+        Player = CreatPlayer();
+    }
+
+    private Ball CreatPlayer()
+    {
+        int id = TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.ball)[0];
+        return PlayerManager.Instance.Creat(id, bornPosition, Vector3.zero);
+    }
+
+    /// <summary>
+    /// 玩家被吃后在出生点重生，对局继续
+    /// </summary>
+    public void GameReborn()
+    {
+        if (!IsGameing)
+            return;
+        balls.Remove(Player);
+        Player = CreatPlayer();
+        balls.Add(Player);
+    }
+
+    public void SetGameOverCallBack(Action callBack)
+    {
+        gameOverCallBack = callBack;
+    }
+}

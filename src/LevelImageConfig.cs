@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// 等级图标: levelImage[i] is the badge of level i + 1.
+/// </summary>
+public class LevelImageConfig : MonoBehaviour
+{
+    private static LevelImageConfig instance;
+
+    public static LevelImageConfig Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
+
+    public Sprite[] levelImage;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 配置表
+/// </summary>
+public enum Tables
+{
+    ball,
+    Level,
+}
