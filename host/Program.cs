@@ -63,8 +63,14 @@ static class Program
             case "screen":
                 foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
                 {
-                    if (t.gameObject.activeInHierarchy)
+                    if (t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text))
                         Console.WriteLine(PathOf(t.transform) + ": " + t.text);
+                }
+                // Bars and badges are images: their sprite and fill show what a player would see.
+                foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>())
+                {
+                    if (i.gameObject.activeInHierarchy && (i.sprite != null || i.fillAmount < 1))
+                        Console.WriteLine(PathOf(i.transform) + ": [" + (i.sprite != null ? i.sprite.name + " " : "") + "fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "]");
                 }
                 break;
             case "quit":

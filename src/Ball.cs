@@ -93,6 +93,7 @@ public class Ball : AEntity
         }
         EffectManager.Instance.Creat(crashVFX, transform.position, transform.eulerAngles);
         DestroyEntity();
+        GameMain.Instance.balls.Remove(this);
         if (this == GameMain.Instance.Player)
         {
             GameMain.Instance.GameReborn();

@@ -36,7 +36,10 @@ public class GameMain : MonoBehaviour, IGame
     /// 对局中，球才移动
     /// </summary>
     internal bool IsGameing;
-    private List<Ball> balls = new List<Ball>();
+    /// <summary>
+    /// 场上的球，被吃的球由Ball.Crash移出
+    /// </summary>
+    internal List<Ball> balls = new List<Ball>();
     private Action gameOverCallBack;
 
     void Awake()
@@ -90,6 +93,8 @@ public class GameMain : MonoBehaviour, IGame
             ItemManager.Instance.IsCanCreat = true;
             foreach (EntitySpawner spawner in sceneManager.GetComponentsInChildren<EntitySpawner>())
             {
+                // 上一局的道具已在对局结束时回收
+                spawner.Disconnect();
                 spawner.Show(UnityEngine.Random.Range(0, ItemManager.Instance.ItemTypeCount));
             }
             UpLevelManager.Instance.Init();
@@ -124,7 +129,7 @@ public class GameMain : MonoBehaviour, IGame
         tempRank = 1;
         foreach (Ball ball in balls)
         {
-            if (ball.gameObject.activeInHierarchy && ball.FollowerTarget.FollowerDic.Count > Player.FollowerTarget.FollowerDic.Count)
+            if (ball.FollowerTarget.FollowerDic.Count > Player.FollowerTarget.FollowerDic.Count)
                 tempRank++;
         }
         if (GameSave.Instance.GameModel == PlayModel.Solo && ratio > GameSave.Instance.BestSoloProcess)
@@ -146,12 +151,17 @@ public class GameMain : MonoBehaviour, IGame
         UpLevelManager.Instance.Over();
     }
 
+    /// <summary>
+    /// 重新开始：从结算界面，或对局中从暂停界面
+    /// </summary>
     public void GameRestart()
     {
-        UI_GameEnd end = (UI_GameEnd)UIManager.Instance.GetUI("UI_GameEnd");
-        end.UIGameEndExit();
-        UIManager.Instance.CloseUI("UI_GameEnd");
-        NewPlayer();
+        if (UIManager.Instance.IsOpend("UI_GameEnd"))
+        {
+            ((UI_GameEnd)UIManager.Instance.GetUI("UI_GameEnd")).UIGameEndExit();
+            UIManager.Instance.CloseUI("UI_GameEnd");
+        }
+        LeaveRound();
         GameStart();
     }
 
@@ -160,14 +170,17 @@ public class GameMain : MonoBehaviour, IGame
     /// </summary>
     public void GoLobby()
     {
-        EndRound();
-        UIManager.Instance.CloseUI("UI_GamePlay");
-        NewPlayer();
+        LeaveRound();
         ((UI_GameStart)UIManager.Instance.GetUI("UI_GameStart", true)).Init(GameStart);
     }
 
-    private void NewPlayer()
+    /// <summary>
+    /// 结束对局，清空场上的球，换一个新的玩家球
+    /// </summary>
+    private void LeaveRound()
     {
+        EndRound();
+        UIManager.Instance.CloseUI("UI_GamePlay");
         PlayerManager.Instance.DestoryAll();
         Player = CreatPlayer();
     }
@@ -185,7 +198,6 @@ public class GameMain : MonoBehaviour, IGame
     {
         if (!IsGameing)
             return;
-        balls.Remove(Player);
         Player = CreatPlayer();
         balls.Add(Player);
     }
