@@ -99,8 +99,8 @@ internal class UI_GameEnd : AUIBase
                 ProcessText.text = Mathf.CeilToInt(GameMain.Instance.ratio * 10000) * 0.01 + "%";
 
                 // Each 0.1 band of ratio gives 2 more coins, e.g. 0.25 falls in (0.2, 0.3] and
-                // gives 6. A ratio of 0 or below, or above 1, leaves goldNum at its previous
-                // value.
+                // gives 6. A ratio of 0 gives none.
+                goldNum = 0;
                 if (GameMain.Instance.ratio > 0 && GameMain.Instance.ratio <= 0.1)
                 {
                     goldNum = 2;
