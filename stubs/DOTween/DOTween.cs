@@ -10,9 +10,7 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Linear,
         OutQuad,
-        InOutQuad,
         InOutCirc,
         OutElastic
     }
@@ -53,9 +51,6 @@ namespace DG.Tweening
             tweens.Remove(t);
         }
 
-        /// <summary>
-        /// Runs action on every live tween of target.
-        /// </summary>
         internal static void ForTarget(object target, Action<Tweener> action)
         {
             foreach (Tweener t in tweens.ToArray())

@@ -150,10 +150,6 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.Linear:
-                    return f;
-                case Ease.InOutQuad:
-                    return f < 0.5f ? 2f * f * f : 1f - (2f - 2f * f) * (2f - 2f * f) / 2f;
                 case Ease.InOutCirc:
                     return f < 0.5f
                         ? (1f - (float)Math.Sqrt(1f - 4f * f * f)) / 2f

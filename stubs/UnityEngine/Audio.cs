@@ -4,11 +4,11 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// A blank clip; length (seconds) is settable since no sound file is read.
+    /// A blank clip: no sound file is read, so its length is 0.
     /// </summary>
     public class AudioClip : Object
     {
-        public float length { get; set; }
+        public float length { get; }
     }
 
     /// <summary>
@@ -36,11 +36,6 @@ namespace UnityEngine
             playedTime = 0f;
         }
 
-        public void Stop()
-        {
-            playing = false;
-        }
-
         private void Update()
         {
             if (!playing)
@@ -58,9 +53,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-    /// <summary>
-    /// Keeps each exposed parameter's value by name.
-    /// </summary>
     public class AudioMixer : Object
     {
         private Dictionary<string, float> values = new Dictionary<string, float>();

@@ -81,22 +81,6 @@ namespace UnityEngine
             return Engine.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            Transform source = Engine.SourceOf(original).transform;
-            return Engine.Clone(original, parent, worldPositionStays, source.position, source.rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Engine.Clone(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return Engine.Clone(original, parent, true, position, rotation);
-        }
-
         /// <summary>
         /// Destroys at once (Unity waits for the frame's end): OnDisable, then OnDestroy, then the
         /// object and its children compare equal to null.
@@ -119,10 +103,6 @@ namespace UnityEngine
             {
                 obj.destroyed = true;
             }
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -173,10 +153,6 @@ namespace UnityEngine
         internal bool isAsset;
         public int layer;
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, true)
         {
@@ -286,33 +262,10 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in components)
-            {
-                if (c is T t)
-                {
-                    found.Add(t);
-                }
-            }
-            return found.ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] found = GetComponentsInChildren<T>(includeInactive);
+            T[] found = GetComponentsInChildren<T>(false);
             return found.Length > 0 ? found[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
         }
 
         /// <summary>
@@ -336,11 +289,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return GetComponentInParent<T>(false);
         }
 
         public T GetComponentInParent<T>(bool includeInactive)
@@ -433,12 +381,6 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public bool CompareTag(string value)
         {
             return owner.CompareTag(value);
@@ -449,29 +391,14 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return owner.GetComponentInChildren<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return owner.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
-            return owner.GetComponentsInChildren<T>();
+            return owner.GetComponentsInChildren<T>(false);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -481,22 +408,12 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            return owner.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            owner.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            owner.SendMessage(methodName, value);
+            return owner.GetComponentInParent<T>(false);
         }
     }
 
     /// <summary>
-    /// A component that can be enabled; the stand-in gives every Behaviour the lifecycle messages.
+    /// The stand-in gives every Behaviour the lifecycle messages.
     /// </summary>
     public class Behaviour : Component
     {
@@ -509,16 +426,6 @@ namespace UnityEngine
         public bool enabled
         {
             get { return m_Enabled; }
-            set
-            {
-                m_Enabled = value;
-                Engine.Sync(this);
-            }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return isOn; }
         }
     }
 
@@ -535,49 +442,16 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.coroutines)
-            {
-                if (co.routine == routine)
-                {
-                    co.done = true;
-                }
-            }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            routine.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines)
-            {
-                if (co.owner == this)
-                {
-                    co.done = true;
-                }
-            }
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);
         }
     }
 
-    public enum Space
-    {
-        World,
-        Self
-    }
-
     /// <summary>
     /// Local pose plus parent and ordered children; world values are worked out through the parents.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -605,7 +479,6 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles
         {
-            get { return localRot.eulerAngles; }
             set { localRot = Quaternion.Euler(value); }
         }
 
@@ -635,12 +508,6 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
         }
 
         public Vector3 up
@@ -651,12 +518,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
-        }
-
-        public Transform root
-        {
-            get { return parentTransform == null ? this : parentTransform.root; }
         }
 
         public int childCount
@@ -681,79 +542,26 @@ namespace UnityEngine
             return Vector3.Scale(Quaternion.Inverse(localRot) * (p - localPos), Reciprocal(localScl));
         }
 
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers, Space.Self);
-        }
-
+        /// <summary>
+        /// Rotates about the local axes.
+        /// </summary>
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            if (relativeTo == Space.Self)
-            {
-                localRot = localRot * Quaternion.Euler(eulers);
-            }
-            else
-            {
-                rotation = Quaternion.Euler(eulers) * rotation;
-            }
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            rotation = Quaternion.LookRotation(worldPosition - position);
-        }
-
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
+            localRot = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
         /// <summary>
-        /// With worldPositionStays the world pose is kept, else the local one. Behaviours whose
-        /// activity changes get OnEnable / OnDisable.
+        /// Keeps the world pose. Behaviours whose activity changes get OnEnable / OnDisable.
         /// </summary>
-        public void SetParent(Transform newParent, bool worldPositionStays)
+        public void SetParent(Transform newParent)
         {
             Vector3 p = position;
             Quaternion r = rotation;
             Vector3 s = lossyScale;
             Link(newParent);
-            if (worldPositionStays)
-            {
-                position = p;
-                rotation = r;
-                localScl = newParent == null ? s : Vector3.Scale(s, Reciprocal(newParent.lossyScale));
-            }
+            position = p;
+            rotation = r;
+            localScl = newParent == null ? s : Vector3.Scale(s, Reciprocal(newParent.lossyScale));
             Engine.SyncTree(gameObject);
         }
 
@@ -779,11 +587,6 @@ namespace UnityEngine
         private List<Transform> Siblings
         {
             get { return parentTransform != null ? parentTransform.children : Engine.roots; }
-        }
-
-        public int GetSiblingIndex()
-        {
-            return Siblings.IndexOf(this);
         }
 
         public void SetSiblingIndex(int index)
@@ -819,11 +622,6 @@ namespace UnityEngine
                 }
             }
             return t;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
 
         /// <summary>
@@ -893,7 +691,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
         internal float resumeAt;
@@ -903,7 +700,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            this.routine = routine;
             stack.Push(routine);
         }
     }

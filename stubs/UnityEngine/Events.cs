@@ -18,11 +18,6 @@ namespace UnityEngine.Events
             calls += call;
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            calls -= call;
-        }
-
         public void RemoveAllListeners()
         {
             calls = null;
@@ -37,9 +32,6 @@ namespace UnityEngine.Events
         }
     }
 
-    /// <summary>
-    /// One-argument form of UnityEvent.
-    /// </summary>
     public class UnityEvent<T0>
     {
         private UnityAction<T0> calls;
@@ -47,16 +39,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             calls += call;
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls -= call;
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls = null;
         }
 
         public void Invoke(T0 arg0)

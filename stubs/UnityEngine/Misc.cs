@@ -10,13 +10,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        Mouse0 = 323,
-        Mouse1 = 324,
-        Mouse2 = 325
+        Mouse0 = 323
     }
 
     public enum TouchPhase
@@ -31,7 +25,6 @@ namespace UnityEngine
     public struct Touch
     {
         public int fingerId;
-        public Vector2 position;
         public TouchPhase phase;
     }
 
@@ -97,11 +90,6 @@ namespace UnityEngine
             return key == KeyCode.Mouse0 && pressed;
         }
 
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return key == KeyCode.Mouse0 && released;
-        }
-
         internal static void EndFrame()
         {
             pressed = false;
@@ -118,7 +106,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Int, float and string values by key, read lazily from PlayerPrefs.txt in
+    /// Int and string values by key, read lazily from PlayerPrefs.txt in
     /// Application.persistentDataPath and written there by Save.
     /// </summary>
     public static class PlayerPrefs
@@ -131,7 +119,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Each key holds [kind, value as text], kind "int", "float" or "string".
+        /// Each key holds [kind, value as text], kind "int" or "string".
         /// </summary>
         private static Dictionary<string, string[]> Values
         {
@@ -159,12 +147,6 @@ namespace UnityEngine
             return text != null ? int.Parse(text, CultureInfo.InvariantCulture) : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            string text = Get(key, "float");
-            return text != null ? float.Parse(text, CultureInfo.InvariantCulture) : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Get(key, "string") ?? defaultValue;
@@ -175,29 +157,9 @@ namespace UnityEngine
             Values[key] = new[] { "int", value.ToString(CultureInfo.InvariantCulture) };
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = new[] { "float", value.ToString("R", CultureInfo.InvariantCulture) };
-        }
-
         public static void SetString(string key, string value)
         {
             Values[key] = new[] { "string", value };
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
         }
 
         public static void Save()
@@ -243,21 +205,6 @@ namespace UnityEngine
         {
             Console.WriteLine(message != null ? message.ToString() : "Null");
         }
-
-        public static void LogWarning(object message)
-        {
-            Log(message);
-        }
-
-        public static void LogError(object message)
-        {
-            Log(message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
-        }
     }
 
     public static class SystemInfo
@@ -268,9 +215,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Nothing is drawn.
-    /// </summary>
     public static class Gizmos
     {
         public static void DrawIcon(Vector3 center, string name, bool allowScaling)
@@ -286,39 +230,10 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenu : Attribute
     {
         public ContextMenu(string itemName)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max)
         {
         }
     }

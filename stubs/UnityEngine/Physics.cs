@@ -25,7 +25,6 @@ namespace UnityEngine
 
         public Vector3 velocity
         {
-            get { return m_Velocity; }
             set
             {
                 m_Velocity = value;
@@ -38,16 +37,6 @@ namespace UnityEngine
             sleeping = true;
             m_Velocity = Vector3.zero;
             angularVelocity = Vector3.zero;
-        }
-
-        public void WakeUp()
-        {
-            sleeping = false;
-        }
-
-        public bool IsSleeping()
-        {
-            return sleeping;
         }
 
         internal static void GravityPass()
@@ -91,11 +80,6 @@ namespace UnityEngine
         protected Collider()
         {
             all.Add(this);
-        }
-
-        public Bounds bounds
-        {
-            get { return WorldBounds(); }
         }
 
         /// <summary>

@@ -18,22 +18,12 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public Texture2D()
-        {
-        }
-
-        public Texture2D(int width, int height)
-        {
-        }
     }
 
-    /// <summary>
-    /// The screen size in pixels, 1080 x 1920 unless the host sets another.
-    /// </summary>
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
+        public static int width { get; } = 1080;
+        public static int height { get; } = 1920;
     }
 
     /// <summary>
@@ -52,23 +42,14 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        /// <summary>
-        /// The same material as sharedMaterial (Unity would hand out a copy).
-        /// </summary>
         public Material material
         {
-            get { return sharedMaterial; }
             set { sharedMaterial = value; }
         }
 
         public Bounds bounds
         {
             get { return transform.WorldBox(Vector3.zero, Vector3.one); }
-        }
-
-        public bool isVisible
-        {
-            get { return visible; }
         }
 
         internal static void VisibilityPass()
@@ -110,19 +91,12 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
         public Color color = Color.white;
     }
 
     public class MeshFilter : Component
     {
         public Mesh sharedMesh;
-
-        public Mesh mesh
-        {
-            get { return sharedMesh; }
-            set { sharedMesh = value; }
-        }
     }
 
     /// <summary>
@@ -164,16 +138,6 @@ namespace UnityEngine
         {
             Vector3 v = WorldToViewportPoint(position);
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        }
-
-        /// <summary>
-        /// position.z is the distance in front of the camera.
-        /// </summary>
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            float h = HalfHeight * position.z;
-            Vector3 c = new Vector3((position.x / Screen.width - 0.5f) * 2f * h * Aspect, (position.y / Screen.height - 0.5f) * 2f * h, position.z);
-            return transform.position + transform.rotation * c;
         }
 
         private float HalfHeight

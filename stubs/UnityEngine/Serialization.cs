@@ -4,13 +4,10 @@ using System;
 namespace UnityEngine.Serialization
 {
     /// <summary>
-    /// Only a marker here: prefab files use the current field names.
+    /// No script applies it: it keeps the namespace that the scripts import.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-        }
     }
 }

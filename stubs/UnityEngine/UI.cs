@@ -3,9 +3,6 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Marks the root of a UI tree; the stand-in draws nothing.
-    /// </summary>
     public class Canvas : Behaviour
     {
     }
