@@ -30,11 +30,7 @@ public class RankManger : MonoBehaviour
     /// </summary>
     internal void Creat()
     {
-        List<Ball> balls = new List<Ball>();
-        foreach (int id in PlayerManager.Instance.Managers.Keys)
-        {
-            balls.AddRange(PlayerManager.Instance.InUseHoles(id));
-        }
+        List<Ball> balls = new List<Ball>(GameMain.Instance.balls);
         balls.Sort((a, b) => b.FollowerTarget.FollowerDic.Count.CompareTo(a.FollowerTarget.FollowerDic.Count));
         List<string> rows = new List<string>();
         for (int i = 0; i < balls.Count; i++)
