@@ -78,16 +78,24 @@ public class GameMain : MonoBehaviour, IGame
             playerKillCount = 0;
             GameDeadNum = 0;
             ratio = 0;
+            sceneManager.NewScene(true);
             sceneManager.StartScene();
             Player.gameObject.SetActive(true);
             balls = new List<Ball> { Player };
             int[] ids = TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.ball);
             for (int i = 1; i < ids.Length; i++)
             {
-                Vector3 position = bornPosition + new Vector3(UnityEngine.Random.Range(-aiRange, aiRange), 0, UnityEngine.Random.Range(-aiRange, aiRange));
-                Ball ai = PlayerManager.Instance.Creat(ids[i], position, Vector3.up * UnityEngine.Random.Range(0, 360));
+                Ball ai = PlayerManager.Instance.Creat(ids[i], RandomPosition(), Vector3.up * UnityEngine.Random.Range(0, 360));
                 ai.name = i.ToString();
                 balls.Add(ai);
+            }
+            Camera.main.transform.position = Player.transform.position + cameraOffset;
+            foreach (Ball ball in balls)
+            {
+                // 开局就在屏幕外的球不会收到OnBecameInvisible
+                Vector3 view = Camera.main.WorldToViewportPoint(ball.transform.position);
+                if (ball != Player && (view.z < 0 || view.x < 0 || view.x > 1 || view.y < 0 || view.y > 1))
+                    MonsterIndicator.Instance.OnScreen(true, ball);
             }
             Analyzed.Instance().InitAIBall(balls);
             ItemManager.Instance.IsCanCreat = true;
@@ -192,14 +200,23 @@ public class GameMain : MonoBehaviour, IGame
     }
 
     /// <summary>
-    /// 玩家被吃后在出生点重生，对局继续
+    /// 玩家被吃后在出生点周围随机重生，对局继续
     /// </summary>
     public void GameReborn()
     {
         if (!IsGameing)
             return;
         Player = CreatPlayer();
+        Player.transform.position = RandomPosition();
         balls.Add(Player);
+    }
+
+    /// <summary>
+    /// 出生点周围aiRange内的随机点
+    /// </summary>
+    private Vector3 RandomPosition()
+    {
+        return bornPosition + new Vector3(UnityEngine.Random.Range(-aiRange, aiRange), 0, UnityEngine.Random.Range(-aiRange, aiRange));
     }
 
     public void SetGameOverCallBack(Action callBack)

@@ -24,7 +24,11 @@ public class IndicatorMonster
     public void Update()
     {
         Vector2 point;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(parent, Camera.main.WorldToScreenPoint(monst.position), uiCam, out point);
+        Vector3 screen = Camera.main.WorldToScreenPoint(monst.position);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(parent, screen, uiCam, out point);
+        // 相机后方的点是镜像的，转回来
+        if (screen.z < 0)
+            point *= -1;
         float scale = Mathf.Min((width / 2 - disFromPlayer) / Mathf.Abs(point.x), (height / 2 - disFromPlayer) / Mathf.Abs(point.y));
         (indicator as RectTransform).anchoredPosition = point * scale;
     }

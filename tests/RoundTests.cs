@@ -166,7 +166,7 @@ public class RoundTests
         Assert.NotSame(p.FollowerTarget, freed.Container); // free (the killer on top may take it)
         Assert.Empty(p.FollowerTarget.FollowerDic);
         Assert.True(Main.IsGameing && Main.Player.gameObject.activeSelf);
-        Assert.True(Main.Player.transform.position == Vector3.zero);
+        Assert.True(Vector3.Distance(Main.Player.transform.position, k.transform.position) > 5);
         Assert.Contains(Main.Player, Main.balls);
         Assert.Equal("击杀数 : 0", GameRun.Text(Play + "GameInfo/Kill"));
         Step();
@@ -237,9 +237,18 @@ public class RoundTests
     }
 
     [Fact]
-    public void AnAIBallOffScreenGetsAnEdgePointerUntilItComesBack()
+    public void AIBallsOffScreenGetEdgePointersUntilTheyComeBack()
     {
-        Round(7);
+        Random.InitState(7);
+        GameRun.Lobby();
+        GameRun.Click("Main/Canvas/UI_GameStart/Down/Start");
+        while (!Main.IsGameing)
+            Step();
+        // the round places most balls off screen: they have pointers without ever having been seen
+        Ball[] off = Main.balls.Skip(1).Where(b => Camera.main.WorldToViewportPoint(b.transform.position).x > 1 || Camera.main.WorldToViewportPoint(b.transform.position).x < 0).ToArray();
+        Assert.NotEmpty(off);
+        Assert.All(Main.balls.Skip(1), b => Assert.Equal(off.Contains(b), GameObject.Find("Main/MonsterIndicator/" + b.name) != null));
+
         Ball p = Main.Player, a = Main.balls[1];
         string path = "Main/MonsterIndicator/" + a.name;
         a.transform.position = p.transform.position + new Vector3(5, 0, 0);
@@ -262,6 +271,11 @@ public class RoundTests
         Step();
         Assert.Same(pointer, GameObject.Find(path));
         Assert.True(((RectTransform)pointer.transform).anchoredPosition.x < 0);
+        a.transform.position = p.transform.position + new Vector3(100, 0, -200); // behind the camera, right
+        Step();
+        at = ((RectTransform)pointer.transform).anchoredPosition;
+        Assert.True(at.x > 0 && at.y < 0);
+        Assert.Equal(1, Mathf.Max(at.x / 480, Mathf.Abs(at.y) / 900), 2);
     }
 
     [Fact]
@@ -328,7 +342,8 @@ public class RoundTests
         Step();
         Assert.Equal(ruins, house.gameObject.layer);
 
-        Main.sceneManager.NewScene(true);
+        Main.GameRestart(); // a new round stands it up
+        GameRun.Run(3);
         Assert.Equal(build, house.gameObject.layer);
         Assert.True(at == house.transform.position);
         house.transform.rotation = Quaternion.Euler(85, 0, 0);
