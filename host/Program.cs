@@ -63,13 +63,13 @@ static class Program
             case "screen":
                 foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
                 {
-                    if (t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text))
+                    if (Seen(t) && !string.IsNullOrEmpty(t.text))
                         Console.WriteLine(PathOf(t.transform) + ": " + t.text);
                 }
                 // Bars and badges are images: their sprite and fill show what a player would see.
                 foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>())
                 {
-                    if (i.gameObject.activeInHierarchy && (i.sprite != null || i.fillAmount < 1))
+                    if (Seen(i) && (i.sprite != null || i.fillAmount < 1))
                         Console.WriteLine(PathOf(i.transform) + ": [" + (i.sprite != null ? i.sprite.name + " " : "") + "fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "]");
                 }
                 break;
@@ -88,6 +88,20 @@ static class Program
         if (go == null)
             throw new ArgumentException("no active object " + path);
         return go;
+    }
+
+    /// <summary>
+    /// Active and under no CanvasGroup faded out to alpha 0.
+    /// </summary>
+    static bool Seen(Component c)
+    {
+        for (Transform t = c.transform; t != null; t = t.parent)
+        {
+            CanvasGroup group = t.GetComponent<CanvasGroup>();
+            if (group != null && group.alpha == 0)
+                return false;
+        }
+        return c.gameObject.activeInHierarchy;
     }
 
     static string PathOf(Transform t)

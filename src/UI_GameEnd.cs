@@ -96,7 +96,7 @@ internal class UI_GameEnd : AUIBase
                 ProcessImg.fillAmount = GameMain.Instance.ratio;
                 // Rounds up to hundredths of a percent, e.g. ratio 0.12341 gives 1235 × 0.01 =
                 // "12.35%".
-                ProcessText.text = Mathf.CeilToInt(GameMain.Instance.ratio * 10000) * 0.01 + "%";
+                ProcessText.text = Mathf.CeilToInt(GameMain.Instance.ratio * 10000) * 0.01f + "%";
 
                 // Each 0.1 band of ratio gives 2 more coins, e.g. 0.25 falls in (0.2, 0.3] and
                 // gives 6. A ratio of 0 gives none.

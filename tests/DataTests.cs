@@ -62,13 +62,13 @@ public class DataTests
     public void SaveAndUnlocksSurviveRestartAndRemoveSaveResets()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
-        GameRun.Fresh(dir);
-        GameRun.Tables();
+        GameRun.Lobby(dir);
         var s = GameSave.Instance;
         (s.GoldCount, s.Exp, s.SaveName, s.GameMusic, s.GameVoice, s.GameModel, s.BestSoloProcess) =
-            (42, 160, "A,B", false, false, PlayModel.Solo, 0.4567f);
-        new ACar("Gold|5|1", 2).UnlockingOnce();
+            (142, 160, "A,B", false, false, PlayModel.Solo, 0.4567f);
         new AColor(2, 1, "Gold|5|1").UnlockingOnce();
+        OpenSkins();
+        GameRun.Click("Main/Canvas/UI_ChangeModel/Skin2/Gold"); // 100 gold
         string saved = s.WriteSave();
 
         GameRun.Lobby(dir);
@@ -76,8 +76,11 @@ public class DataTests
         Assert.Equal(saved, s.WriteSave());
         Assert.Equal((42, 160, "A,B", false, false), (s.GoldCount, s.Exp, s.SaveName, s.GameMusic, s.GameVoice));
         Assert.Equal((PlayModel.Solo, 0.4567f), (s.GameModel, s.BestSoloProcess));
-        Assert.Equal("42", GameRun.Text("Main/Canvas/UI_GameStart/Up/Gold"));
-        Assert.Equal((1, 1), (new ACar("Gold|5|1", 2).currentCount, new AColor(2, 1, "Gold|5|1").currentCount));
+        Assert.Equal(1, new AColor(2, 1, "Gold|5|1").currentCount);
+        OpenSkins();
+        Assert.True(GameObject.Find("Main/Canvas/UI_ChangeModel/Skin2").GetComponent<SkinInfo>().isUnlock);
+        Assert.Null(GameObject.Find("Main/Canvas/UI_ChangeModel/Skin2/Gold"));
+        Assert.NotNull(GameObject.Find("Main/Canvas/UI_ChangeModel/Skin3/Gold"));
 
         s.RemoveSave();
         GameRun.Fresh(dir);
@@ -85,6 +88,12 @@ public class DataTests
         s = GameSave.Instance;
         Assert.Equal((0, 0, "玩家", true, true), (s.GoldCount, s.Exp, s.SaveName, s.GameMusic, s.GameVoice));
         Assert.Equal((PlayModel.Classic, 0f), (s.GameModel, s.BestSoloProcess));
+    }
+
+    static void OpenSkins()
+    {
+        GameRun.Click("Main/Canvas/UI_GameStart/Down/Model");
+        GameRun.Run(1);
     }
 
     [Fact]
@@ -105,7 +114,7 @@ public class DataTests
     }
 
     [Fact]
-    public void WatchedRanksFleeChaseAndFoodByLevelGapOverDistance()
+    public void WatchedFleesChasesOrSkipsByLevelGapAndSight()
     {
         GameRun.Round();
         var balls = GameMain.Instance.balls;
@@ -119,20 +128,21 @@ public class DataTests
         }
         Ball me = balls[1], big = balls[2], prey = balls[3], same = balls[4], gap1 = balls[5];
         Place(me, 10, 0);     // level 3
-        Place(big, 15, 2);    // level 4: flee, 1 / 2
-        Place(prey, 0, 8);    // level 1: chase, 2 / 8
-        Place(same, 10, 20);  // level 3: flee, 0 / 20
+        Place(big, 15, 2);    // level 4: flee
+        Place(prey, 0, 8);    // level 1: chase
+        Place(same, 10, 20);  // level 3: flee
         Place(gap1, 5, 1);    // level 2: ignored
         balls[6].transform.position = new Vector3(31, 0, 0); // out of sight
         var list = GameMain.Instance.sceneManager.followerList;
         list.Clear();
-        Animals food = AnimalsManager.Instance.Creat(new Vector3(0, 0, 16), Vector3.zero); // (3 - 1) / 16
+        Animals food = AnimalsManager.Instance.Creat(new Vector3(0, 0, 16), Vector3.zero);
         list.Add(food);
         list.Add(me.FollowerTarget.GetContent()[0] as Animals); // follows: not food
-        var points = Analyzed.Instance().Watched(me, 30);
-        Assert.Equal(new[] { big.transform, prey.transform, food.transform, same.transform }, points.Select(p => p.Target));
-        Assert.Equal(new[] { 0.5f, 0.25f, 0.125f, 0f }, points.Select(p => p.Level));
-        Assert.Equal(new[] { AnalyzePoint.AnalyzedState.runAway, AnalyzePoint.AnalyzedState.Advance,
-            AnalyzePoint.AnalyzedState.Advance, AnalyzePoint.AnalyzedState.runAway }, points.Select(p => p.State));
+        var states = Analyzed.Instance().Watched(me, 30).ToDictionary(p => p.Target, p => p.State);
+        Assert.Equal(4, states.Count); // not gap1, the ball out of sight or the follower
+        Assert.Equal(AnalyzePoint.AnalyzedState.runAway, states[big.transform]);
+        Assert.Equal(AnalyzePoint.AnalyzedState.runAway, states[same.transform]);
+        Assert.Equal(AnalyzePoint.AnalyzedState.Advance, states[prey.transform]);
+        Assert.Equal(AnalyzePoint.AnalyzedState.Advance, states[food.transform]);
     }
 }

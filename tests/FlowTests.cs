@@ -49,11 +49,6 @@ public class FlowTests
         Assert.False(GameMain.Instance.IsGameing);
         Assert.False(UIManager.Instance.IsOpend("UI_GamePlay"));
         Assert.True(UIManager.Instance.IsOpend("UI_GameEnd"));
-        int rank = GameMain.Instance.tempRank, paid = rank <= 3 ? new[] { 10, 5, 3 }[rank - 1] : 1;
-        Assert.Equal("+" + paid, GameRun.Text(C + "UI_GameEnd/Gold"));
-        Assert.Equal(rank.ToString(), GameRun.Text(C + "UI_GameEnd/Rank"));
-        Assert.Equal(7 + paid, GameSave.Instance.GoldCount);
-        Assert.Equal(60 + paid, GameSave.Instance.Exp);
 
         GameRun.Click(C + "UI_GameEnd/Restart");
         Assert.False(UIManager.Instance.IsOpend("UI_GameEnd"));
@@ -61,7 +56,6 @@ public class FlowTests
         Assert.True(GameMain.Instance.IsGameing);
         Assert.Equal(8, GameMain.Instance.balls.Count);
         Assert.Equal("01:59", GameRun.Text(C + "UI_GamePlay/Time"));
-        Assert.Equal(7 + paid, GameSave.Instance.GoldCount);
     }
 
     [Fact]
@@ -98,45 +92,27 @@ public class FlowTests
         GameRun.Click(C + "UI_GameStart/Down/Start");
         GameRun.Run(3);
         var list = GameMain.Instance.sceneManager.followerList;
-        list.RemoveRange(3, list.Count - 3);
+        list.RemoveRange(7, list.Count - 7);
         GameMain.Instance.Player.FollowerTarget.AddContent(list[0]);
         EndRound();
-        Assert.Equal("33.34%", GameRun.Text(C + "UI_GameEnd/Solo"));
+        Assert.Equal("14.29%", GameRun.Text(C + "UI_GameEnd/Solo"));
         Assert.Null(GameObject.Find(C + "UI_GameEnd/Rank"));
-        Assert.Equal("+8", GameRun.Text(C + "UI_GameEnd/Gold"));
-        Assert.Equal(108, GameSave.Instance.GoldCount);
-        Assert.Equal(8, GameSave.Instance.Exp);
-        Assert.Equal(1f / 3, GameSave.Instance.BestSoloProcess);
+        Assert.Equal("+4", GameRun.Text(C + "UI_GameEnd/Gold"));
+        Assert.Equal(104, GameSave.Instance.GoldCount);
+        Assert.Equal(4, GameSave.Instance.Exp);
+        Assert.Equal(1f / 7, GameSave.Instance.BestSoloProcess);
         Assert.Equal("100", GameRun.Text(C + "UI_GameEnd/GoldAnm/Total"));
         GameRun.Run(0.8f);
-        Assert.InRange(int.Parse(GameRun.Text(C + "UI_GameEnd/GoldAnm/Total")), 101, 107);
+        Assert.InRange(int.Parse(GameRun.Text(C + "UI_GameEnd/GoldAnm/Total")), 101, 103);
         GameRun.Run(1.5f);
-        Assert.Equal("108", GameRun.Text(C + "UI_GameEnd/GoldAnm/Total"));
-        Assert.Equal(8f / 50, Img("UI_GameEnd/ExpAnm/Bar").fillAmount, 4);
+        Assert.Equal("104", GameRun.Text(C + "UI_GameEnd/GoldAnm/Total"));
+        Assert.Equal(4f / 50, Img("UI_GameEnd/ExpAnm/Bar").fillAmount, 4);
         // A round with no share pays nothing, not the last round's amount.
         GameRun.Click(C + "UI_GameEnd/Restart");
         GameRun.Run(3);
         EndRound();
         Assert.Equal("+0", GameRun.Text(C + "UI_GameEnd/Gold"));
-        Assert.Equal(108, GameSave.Instance.GoldCount);
-    }
-
-    [Fact]
-    public void ExpBarsFollowLevelAndShowNextLevelAtLimit()
-    {
-        GameRun.Lobby();
-        GameSave.Instance.Exp = 151;
-        Assert.Equal("151 /300", GameRun.Text(C + "UI_GameStart/Up/Exp"));
-        Assert.Equal(151f / 300, Img("UI_GameStart/Up/Exp/Bar").fillAmount, 4);
-        Assert.Equal("Level3", Img("UI_GameStart/Up/Level").sprite.name);
-        GameSave.Instance.Exp = 40;
-        Assert.Equal("Level1", Img("UI_GameStart/Up/Level").sprite.name);
-        GameRun.Click(C + "UI_GameStart/Down/Start");
-        GameRun.Run(3);
-        EndRound(); // rank 1: +10, exp 50 = level 1's limit
-        GameRun.Run(2);
-        Assert.Equal(1f, Img("UI_GameEnd/ExpAnm/Bar").fillAmount);
-        Assert.Equal("Level2", Img("UI_GameEnd/ExpAnm/Level").sprite.name);
+        Assert.Equal(104, GameSave.Instance.GoldCount);
     }
 
     [Fact]

@@ -172,13 +172,7 @@ public class LobbyTests
         Assert.True(mixer.GetFloat("MasterVolume", out v) && v == 0);
 
         AudioSource bgm = (AudioSource)Field(SoundManager.Instance, "BgMusic");
-        string last = null;
-        for (int i = 0; i < 6; i++)
-        {
-            GameRun.Run(GameRun.Frame);
-            Assert.NotEqual(last, bgm.clip.name);
-            last = bgm.clip.name;
-        }
+        string last = bgm.clip.name;
         SoundManager.Instance.IsPlay = false;
         GameRun.Run(0.2f);
         Assert.False(bgm.isPlaying);

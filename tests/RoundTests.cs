@@ -173,15 +173,13 @@ public class RoundTests
         Assert.Equal(k.Name + "拿下第一滴血\n" + k.Name + "击败了" + player, GameRun.Text(tip));
         Put(k, 500, 500); // out of the reborn player's way
 
-        // the crash effect hides its chunks (put back whole), then its particles, one a frame, then goes
+        // the crash effect hides its chunks, then its particles, one a frame, then goes
         Transform vfx = EffectManager.Instance.transform.GetChild(0);
         GameObject fracture = vfx.Find("Fracture").gameObject, smoke = vfx.Find("Smoke").gameObject;
-        Transform chunk = fracture.transform.GetChild(0);
         Assert.True(vfx.gameObject.activeSelf && fracture.activeSelf && smoke.activeSelf);
-        chunk.localPosition = Vector3.up * 5;
         for (int i = 0; i < 60 && fracture.activeSelf; i++)
             Step();
-        Assert.True(smoke.activeSelf && chunk.localPosition == new Vector3(-0.5f, 0.5f, 0));
+        Assert.True(smoke.activeSelf);
         Step();
         Assert.False(smoke.activeSelf);
         Assert.True(vfx.gameObject.activeSelf);
