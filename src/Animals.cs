@@ -1,16 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// 动物：空闲时可被球收集，之后跟随它
+/// 动物：空闲时可被球收集，之后跟随它；模型由ModelSkinManager换
 /// </summary>
-public class Animals : AEntity, IContent
+class Animals : ModelSkin, IContent
 {
-    [SerializeField]
-    private MeshFilter mf;
-    public MeshFilter MF { get { return mf; } }
-    [SerializeField]
-    private MeshRenderer mr;
-    public MeshRenderer MR { get { return mr; } }
     /// <summary>
     /// 跟随速度
     /// </summary>
