@@ -79,12 +79,11 @@ public class GoldMgr : MonoBehaviour
                 starTime = Time.time;
                 GameObject go = UseGold[0];
 
-                // The tween was created paused and not auto-killed, so DOPlay starts it here and
-                // the same tween stays reusable.
+                // The tween was created paused and not auto-killed, so DOPlay starts it here.
                 go.GetComponent<RectTransform>().DOPlay();
                 UseGold.RemoveAt(0);
                 // The icon counts as free as soon as it starts flying, so a CreatGold call during
-                // the flight can take it again.
+                // the flight can take it again, killing that flight first.
                 UnGold.Add(go);
             }
         }
@@ -115,6 +114,9 @@ public class GoldMgr : MonoBehaviour
             // Each reused icon is reset to the template's position before a new tween is built
             // from there.
             GoRt.anchoredPosition3D = item.GetComponent<RectTransform>().anchoredPosition3D;
+            // An earlier tween of the icon, flying or queued, is killed, so it neither moves the
+            // icon nor counts it.
+            GoRt.DOKill();
 
             Vector2 pos = target.position;
             // Only the last tween created is kept in tweenerGold, so Stop pauses that one alone.

@@ -83,12 +83,14 @@ public class SkinInfo : MonoBehaviour
             gold.gameObject.SetActive(!isUnlock);
             achieve.gameObject.SetActive(!isUnlock);
             show.SetActive(!isUnlock);
+            Skin.onClick.RemoveListener(ChangeSkin);
             Skin.onClick.AddListener(ChangeSkin);
         }
         else
         {
             if (isAchieve)
             {
+                achieve.onClick.RemoveListener(OpenAchievement);
                 achieve.onClick.AddListener(OpenAchievement);
             }
             else

@@ -203,10 +203,10 @@ internal class UI_GamePlay : AUIBase
         // Random.Range excludes 100.
         var endPos = v2 + (Vector2.up+ Vector2.right) * Random.Range(80, 100);
         var tweener = rectAddScore.DOAnchorPos(endPos, 1f);
-        tweener.SetAutoKill(false).Pause();
+        tweener.Pause();
 
         var tweenrish = text.DOFade(0, 1.2f);
-        tweenrish.SetAutoKill(false).Pause();
+        tweenrish.Pause();
         // The fade lasts longer than the 1 s move, and the item goes back to the pool only when
         // the fade completes.
         tweenrish.OnStepComplete(() =>

@@ -42,6 +42,10 @@ class UI_GameStart : AUIBase
     private bool openSetting = false;
     private void OnEnable()
     {
+        // The last enable's tweens are killed, so they do not pile up on the same targets.
+        up.DOKill();
+        down.DOKill();
+        canvasGroup.DOKill();
         // AutoKill is off so these tweens outlive their first run and can be replayed backwards
         // later. They are created paused, and DOPlayForward on the targets starts them.
         tweenerUp = up.DOAnchorPos3D(new Vector3(0, -480, 0), 0.7f);

@@ -32,21 +32,25 @@ internal class UI_Setting : AUIBase
         voice[0].onClick.AddListener(() =>
         {
             GameSave.Instance.GameVoice = false;
+            Init();
         });
 
         voice[1].onClick.AddListener(() =>
         {
             GameSave.Instance.GameVoice = true;
+            Init();
         });
 
         music[0].onClick.AddListener(() =>
         {
             GameSave.Instance.GameMusic = false;
+            Init();
         });
 
         music[1].onClick.AddListener(() =>
         {
             GameSave.Instance.GameMusic = true;
+            Init();
         });
 
         exit.onClick.AddListener(OnExit);

@@ -22,10 +22,10 @@ internal class UI_Tips : AUIBase
 
     private void OpenUI()
     {
-        // The scale tween is built paused and kept alive, then started through DOPlayForward on
-        // the Root transform.
+        // The scale tween is built paused, then started through DOPlayForward on the Root
+        // transform.
         var tweener = rect.DOScale(new Vector3(1, 1, 1), 0.5f);
-        tweener.SetAutoKill(false).Pause();
+        tweener.Pause();
         tweener.SetEase(Ease.OutElastic);
         tweener.OnStepComplete(OnOpenComplete);
         // Takes the oldest queued text first, so tips show in the order they were added.
@@ -81,7 +81,7 @@ internal class UI_Tips : AUIBase
     public void Close_UI()
     {
         var tweener = rect.DOScale(new Vector3(0, 0, 0), 0.3f);
-        tweener.SetAutoKill(false).Pause();
+        tweener.Pause();
         tweener.OnStepComplete(OnBackComplete);
         rect.DOPlayForward();
 

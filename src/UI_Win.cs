@@ -65,6 +65,8 @@ internal class UI_Win : AUIBase
     {
         onClose = new GameEvent(ResetPause);
         onClose += gameEvent;
+        GoLobby = GameMain.Instance.GoLobby;
+        GoRestart = GameMain.Instance.GameRestart;
         // The game stays paused until Close runs onClose, which calls ResetPause.
         TimeScale.Pasue = true;
         //设置时间

@@ -93,6 +93,7 @@ public class UpLevelManager : MonoBehaviour
 
     public void RecoveryHeart(Transform clone)
     {
+        useHeart.Remove(clone);
         unUseHeart.Add(clone);
     }
     /// <summary>
@@ -117,6 +118,7 @@ public class UpLevelManager : MonoBehaviour
 
     public void RecoveryLose(Transform clone)
     {
+        useLose.Remove(clone);
         unUseLose.Add(clone);
     }
 

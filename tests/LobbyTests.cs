@@ -152,9 +152,11 @@ public class LobbyTests
 
         GameRun.Click(C + "UI_Setting/VoiceOff");
         Assert.False(GameSave.Instance.GameVoice);
+        Assert.True(Active(C + "UI_Setting/VoiceOn") && !Active(C + "UI_Setting/VoiceOff"));
         Assert.True(mixer.GetFloat("SFXVolume", out v) && v == -80);
         GameRun.Click(C + "UI_Setting/MusicOn");
         Assert.True(GameSave.Instance.GameMusic);
+        Assert.True(Active(C + "UI_Setting/MusicOff") && !Active(C + "UI_Setting/MusicOn"));
         Assert.True(mixer.GetFloat("MusicVolume", out v) && v == 0);
         GameRun.Click(C + "UI_Setting/Exit");
         UIManager.Instance.GetUI("UI_Setting", true);
@@ -214,6 +216,20 @@ public class LobbyTests
         Assert.True(ran);
         Assert.Equal(1f, Time.timeScale);
         Assert.False(UIManager.Instance.IsOpend("UI_Win"));
+
+        win = (UI_Win)UIManager.Instance.GetUI("UI_Win", true);
+        win.Init(null);
+        GameRun.Click(C + "UI_Win/RestartBtn");
+        Assert.False(UIManager.Instance.IsOpend("UI_Win"));
+        GameRun.Run(3);
+        Assert.True(GameMain.Instance.IsGameing);
+        win = (UI_Win)UIManager.Instance.GetUI("UI_Win", true);
+        win.Init(null);
+        GameRun.Click(C + "UI_Win/ReturnBtn");
+        Assert.False(UIManager.Instance.IsOpend("UI_Win"));
+        Assert.False(GameMain.Instance.IsGameing);
+        Assert.True(UIManager.Instance.IsOpend("UI_GameStart"));
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

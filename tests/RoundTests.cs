@@ -21,6 +21,9 @@ public class RoundTests
 
     static void Step() => Engine.Step(GameRun.Frame);
 
+    /// <summary>Live tweens, read from the DOTween stand-in's list.</summary>
+    static int Tweens() => ((System.Collections.IList)typeof(DG.Tweening.DOTween).GetField("tweens", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Count;
+
     /// <summary>Drops n free animals on the ball; they join on the next frame.</summary>
     static void Feed(Ball b, int n)
     {
@@ -107,12 +110,15 @@ public class RoundTests
 
         Feed(p, 4);
         Assert.Equal(1, p.Level);
+        int tweens = Tweens();
         Feed(p, 1);
         Step();
         Assert.Equal(2, p.Level);
         Assert.Equal(3.2f, p.transform.localScale.x, 3);
         Assert.Equal("升级 Lv2", GameRun.Text("Main/UpLevelManager/UpLevel"));
         Assert.Equal("+0.200米", GameRun.Text(Play + "AddScore"));
+        GameRun.Run(1.5f);
+        Assert.Equal(tweens, Tweens());
 
         UpLevelManager m = UpLevelManager.Instance;
         Heart heart = m.CreateHeart();
@@ -123,6 +129,12 @@ public class RoundTests
         Assert.False(Main.IsGameing);
         Assert.Same(heart, m.CreateHeart());
         Assert.Same(lose, m.CreateLose());
+        // recovered items are no longer in use, so Over does not pool them a second time
+        m.RecoveryHeart(heart.transform);
+        m.RecoveryLose(lose.transform);
+        m.Over();
+        Assert.Equal(3, new[] { m.CreateHeart(), m.CreateHeart(), m.CreateHeart() }.Distinct().Count());
+        Assert.NotSame(m.CreateLose(), m.CreateLose());
     }
 
     [Fact]

@@ -58,6 +58,14 @@ namespace DG.Tweening
         }
 
         /// <summary>
+        /// Kills every live tween of target where it stands, without completing it.
+        /// </summary>
+        public static void DOKill(this Component target)
+        {
+            DOTween.ForTarget(target, DOTween.Kill);
+        }
+
+        /// <summary>
         /// Unclamped, so eases that overshoot (OutElastic) go past the end value.
         /// </summary>
         private static float Lerp(float a, float b, float f)

@@ -18,6 +18,11 @@ namespace UnityEngine.Events
             calls += call;
         }
 
+        public void RemoveListener(UnityAction call)
+        {
+            calls -= call;
+        }
+
         public void RemoveAllListeners()
         {
             calls = null;
