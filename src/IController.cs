@@ -37,3 +37,13 @@ public interface IController
 
     void OnStart();
 }
+
+public interface IController<T,Y>
+{
+    /// <summary>
+    /// Returns a float strength for the given executor and order.
+    /// </summary>
+    float GetOrder(T executor, Y order);
+
+    void ResetController();
+}
