@@ -39,8 +39,8 @@ internal class SceneManager : MonoBehaviour
                     if (f > 0.99)
                     {
                         Vector3 pos = Vector3.right * (min.x + i * size.x) + Vector3.forward * (min.z + j * size.z) + Vector3.up * 200;
-                        var nima = AnimalsManager.Instance.Creat(pos, Vector3.down * 180);
-                        followerList.Add(nima);
+                        var animal = AnimalsManager.Instance.Creat(pos, Vector3.down * 180);
+                        followerList.Add(animal);
                     }
                 }
             }

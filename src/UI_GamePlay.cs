@@ -205,11 +205,11 @@ internal class UI_GamePlay : AUIBase
         var tweener = rectAddScore.DOAnchorPos(endPos, 1f);
         tweener.Pause();
 
-        var tweenrish = text.DOFade(0, 1.2f);
-        tweenrish.Pause();
+        var tweenerFade = text.DOFade(0, 1.2f);
+        tweenerFade.Pause();
         // The fade lasts longer than the 1 s move, and the item goes back to the pool only when
         // the fade completes.
-        tweenrish.OnStepComplete(() =>
+        tweenerFade.OnStepComplete(() =>
         {
             AddScore.gameObject.SetActive(false);
         });
