@@ -76,7 +76,7 @@ class AssetsManager : MonoBehaviour
         {
             // Each level id is read as a LevelTable, and only its Level config is kept, in id
             // order.
-            var item = (LevelTable)(object)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Level, ids[i]);
+            var item = (LevelTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Level, ids[i]);
             levelConfigs[i] = item.Level;
         }
         GameSave.Instance.levelConfigs = levelConfigs;

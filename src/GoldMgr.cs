@@ -156,9 +156,8 @@ public class GoldMgr : MonoBehaviour
                 break;
             case TweenType.EXP:
                 nowEXP++;
-                float levelIndex = GameSave.Instance.GetLevel().Level;
                 // Fill is current experience over the level's limit; e.g. 30 of 60 gives 0.5.
-                float fill = ((float)nowEXP / (float)GameSave.Instance.GetLevel().ExpLimit);
+                float fill = (float)nowEXP / GameSave.Instance.GetLevel().ExpLimit;
                 FillAmout.fillAmount = fill;
                 // At a full bar the next level's image is shown; otherwise the image at Level - 1,
                 // so Level is taken as 1-based.
@@ -186,8 +185,7 @@ public class GoldMgr : MonoBehaviour
                 goldText.text = GameSave.Instance.GoldCount + "";
                 break;
             case TweenType.EXP:
-                float levelIndex = GameSave.Instance.GetLevel().Level;
-                float fill = ((float)GameSave.Instance.Exp / (float)GameSave.Instance.GetLevel().ExpLimit);
+                float fill = (float)GameSave.Instance.Exp / GameSave.Instance.GetLevel().ExpLimit;
                 FillAmout.fillAmount = fill;
                 if (fill >= 1)
                 {

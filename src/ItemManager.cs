@@ -133,8 +133,7 @@ public class ItemManager : MonoBehaviour
     /// </summary>
     internal int GetActiveCount(int id)
     {
-        int count = 0;
-        return count;
+        return 0;
     }
     #endregion
 

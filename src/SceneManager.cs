@@ -29,8 +29,8 @@ internal class SceneManager : MonoBehaviour
             Vector3 min = MR.bounds.min;
             Vector3 max = MR.bounds.max;
             // Cell counts round up; e.g. a 10-wide area with 3-wide animals gives 4 columns.
-            int xCount = (int)Mathf.CeilToInt(Mathf.Abs(max.x - min.x) / size.x);
-            int zCount = (int)Mathf.CeilToInt(Mathf.Abs(max.z - min.z) / size.z);
+            int xCount = Mathf.CeilToInt(Mathf.Abs(max.x - min.x) / size.x);
+            int zCount = Mathf.CeilToInt(Mathf.Abs(max.z - min.z) / size.z);
             for (int i = 0; i < xCount; i++)
             {
                 for (int j = 0; j < zCount; j++)

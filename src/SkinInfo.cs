@@ -105,7 +105,7 @@ public class SkinInfo : MonoBehaviour
         UISelectAchieve select = (UISelectAchieve)UIManager.Instance.GetUI("UI_Achieve", true);
         // Example: nowPoint 3 and unlockPoint 10 give 0.3 and the label "3/10". An unlockPoint of
         // 0 gives infinity or NaN in float division.
-        float val = (float)nowPoint / (float)unlockPoint;
+        float val = (float)nowPoint / unlockPoint;
         select.Select(instruct,val,nowPoint.ToString()+"/"+unlockPoint.ToString(),
             Resources.Load<Sprite>("Skin/" + ID));
     }

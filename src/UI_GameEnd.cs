@@ -158,7 +158,7 @@ internal class UI_GameEnd : AUIBase
     private void OnChangeEXP(LevelTable.LevelConfig levelConfig)
     {
         // Gives the share of the level's experience limit reached, e.g. 30 out of 120 gives 0.25.
-        levelFill.fillAmount = (float)GameSave.Instance.Exp / (float)levelConfig.ExpLimit;
+        levelFill.fillAmount = (float)GameSave.Instance.Exp / levelConfig.ExpLimit;
     }
 
     /// <summary>

@@ -135,9 +135,8 @@ internal class UI_GamePlay : AUIBase
             timeTips -= Time.deltaTime;
             foreach (Graphic graphic in tips.GetComponentsInChildren<Graphic>(true))
             {
-                // Alpha follows sqrt(timeTips / 3), e.g. 0.75 s left gives sqrt(0.25) = 0.5. The 3
-                // matches killTime.
-                graphic.color = Color.Lerp(new Color(graphic.color.r, graphic.color.g, graphic.color.b, 0), new Color(graphic.color.r, graphic.color.g, graphic.color.b, 1), Mathf.Pow(timeTips / 3, 0.5f));
+                // Alpha follows sqrt(timeTips / killTime), e.g. 0.75 s left of 3 gives sqrt(0.25) = 0.5.
+                graphic.color = Color.Lerp(new Color(graphic.color.r, graphic.color.g, graphic.color.b, 0), new Color(graphic.color.r, graphic.color.g, graphic.color.b, 1), Mathf.Pow(timeTips / killTime, 0.5f));
                 // Forces alpha to exactly 0 on the frame the timer runs out, because the last lerp
                 // can leave the tip faintly visible.
                 if (timeTips <= 0)
@@ -231,12 +230,11 @@ internal class UI_GamePlay : AUIBase
     public float TimeCountText(float deltaTime)
     {
         timeCount -= deltaTime;
-        // h is whole minutes, e.g. 125.4 s gives 02:05. ss is worked out but not shown.
+        // h is whole minutes, e.g. 125.4 s gives 02:05.
         int h = (int)(timeCount / 60);
 
         int s = (int)(timeCount - h * 60);
 
-        int ss = (int)((timeCount - h * 60 - s) / 0.01f);
         time.GetComponentInChildren<Text>().text = string.Format("{0:D2}:{1:D2}", h, s);
 
         return timeCount;

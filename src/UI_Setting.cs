@@ -80,9 +80,7 @@ internal class UI_Setting : AUIBase
 
     private void OnRate()
     {
-        string tips = string.Empty;
-
-        tips = "感谢您的支持！";
+        string tips = "感谢您的支持！";
     }
 
     private void Rate(bool result)

@@ -36,10 +36,9 @@ class VFXEntity : AEntity
             {
                 if (index < fracturedObjects.Length)
                 {
-                    var index_m = index;
                     // Chunks are reset before hiding so the next spawn starts intact.
-                    fracturedObjects[index_m].ResetChunks();
-                    fracturedObjects[index_m].gameObject.SetActive(false);
+                    fracturedObjects[index].ResetChunks();
+                    fracturedObjects[index].gameObject.SetActive(false);
                 }
                 else if (index - fracturedObjects.Length < particleSystems.Length)
                 {

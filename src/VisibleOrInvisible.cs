@@ -32,9 +32,8 @@ public class VisibleOrInvisible : MonoBehaviour
 
     private void OnBecameVisible()
     {
-        if (GameDefine.showPoint && Mark != null && Mark != null)
+        if (GameDefine.showPoint && Mark != null)
         {
-            var key = int.Parse(ball.name);
             Mark.gameObject.SetActive(false);
         }
     }
@@ -43,7 +42,6 @@ public class VisibleOrInvisible : MonoBehaviour
     {
         if (GameDefine.showPoint && Mark != null && Mark.name != "-1")
         {
-            var key = int.Parse(ball.name);
             Mark.gameObject.SetActive(true);
         }
         // A pointer named "-1" is unassigned, so it stays hidden instead of being shown.
